@@ -51,8 +51,8 @@ namespace AutoAndroid
         public static void Appiumtest()
         {
             AppiumOptions options = new AppiumOptions();
-            options.AddAdditionalCapability("devicename", "hui");
-            AndroidDriver<IWebElement> driver= new AndroidDriver<IWebElement> (options);
+            options.AddAdditionalAppiumOption("devicename", "hui");
+            AndroidDriver driver= new AndroidDriver(options);
         }
 
         /// <summary>
@@ -137,12 +137,13 @@ namespace AutoAndroid
                 LogUpdater.Enabled = true;
                 DeviceButtonActivate(deviceButtons[0]);
             }
+            DeviceUpdater.Enabled = true;
             
             foreach (var dirname in Directory.GetDirectories(scriptpath))
             {
-                // Keeps only the folder name after the last backslash.
+                // Keeps only the folder's own name, whichever separator the system uses.
                 // ScriptListBox_SelectedIndexChanged joins it back onto scriptpath.
-                ScriptListBox.Items.Add(dirname.Split(@"\")[dirname.Split(@"\").Length - 1]);
+                ScriptListBox.Items.Add(Path.GetFileName(dirname));
             }
         }
         private static void UpdateFiles()
@@ -241,8 +242,8 @@ namespace AutoAndroid
             }
             foreach (Device device in devices)
             {
-                // A device counts as running when the one tracked process name contains its
-                // serial.
+                // A device counts as running when the one tracked process still runs and was
+                // started for it.
                 device.ScriptIsStarted = script.GetStatus(device.ID.Serial, logpath);
             }
         }
@@ -452,6 +453,9 @@ namespace AutoAndroid
                     newButton.Location = new Point(254, 35 + distance);
                     newButton.Click += new EventHandler(BrowseButton_Click);
                     newButton.Tag = manifest.Names[i];
+                    newButton.Text = "Browse";
+                    ScriptPage.Controls.Add(newButton);
+                    scriptButtons.Add(newButton);
                     distance += 29;
                 }
                 if (manifest.Types[i] == "choice")
@@ -500,7 +504,17 @@ namespace AutoAndroid
 
         private void BrowseButton_Click(object sender, EventArgs e)
         {
-            openFileDialog1.ShowDialog();
+            // The chosen file is kept like a changeable value: Temp/<serial>-<name> holds it and
+            // getArgs passes it as name=<file>.
+            if (openFileDialog1.ShowDialog() == DialogResult.OK)
+            {
+                string fullpath = Path.GetFullPath("Temp/" + device.ID.Serial + "-" + ((Button)sender).Tag);
+                File.WriteAllText(fullpath, openFileDialog1.FileName);
+                if (!scriptFilePath.Contains(fullpath))
+                {
+                    scriptFilePath.Add(fullpath);
+                }
+            }
         }
         private void StopScriptButton_Click(object sender, EventArgs e)
         {

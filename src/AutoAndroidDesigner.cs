@@ -10,17 +10,18 @@ namespace AutoAndroid
         /// "adb.exe" leaves that directory with a trailing separator.
         /// </summary>
         private static string programmPath = Path.GetFullPath("adb.exe").Replace("adb.exe", "");
-        private static string programmName = AppDomain.CurrentDomain.FriendlyName + ".exe";
+        internal static string programmName = Path.GetFileNameWithoutExtension(AppDomain.CurrentDomain.FriendlyName) + ".exe";
         private static string adbpath = Path.GetFullPath("adb.exe");
         private static string scriptpath = Path.GetFullPath("scripts/");
         private static string resoursepath = Path.GetFullPath("res/");
         private static string temppath = Path.GetFullPath("Temp/");
         /// <summary>
-        /// One log file per run, named from the start time. Spaces become underscores and colons
-        /// become dots, since colons are not allowed in Windows file names.
+        /// One log file per run, named from the start time. Spaces become underscores, and colons
+        /// and slashes become dots, since colons are not allowed in Windows file names and a slash
+        /// in the date would make a folder.
         /// </summary>
-        private static string logpath = Path.GetFullPath(("logs/log" + DateTime.Now.ToString() + ".txt").Replace(" ","_").Replace(":","."));
-        private static string resultpath = Path.GetFullPath(("logs/results" + DateTime.Now.ToString() + ".txt").Replace(" ", "_").Replace(":", "."));
+        private static string logpath = Path.GetFullPath("logs/log" + DateTime.Now.ToString().Replace(" ","_").Replace(":",".").Replace("/", ".") + ".txt");
+        private static string resultpath = Path.GetFullPath("logs/results" + DateTime.Now.ToString().Replace(" ", "_").Replace(":", ".").Replace("/", ".") + ".txt");
         System.ComponentModel.IContainer components = null;
         protected override void Dispose(bool disposing)
         {

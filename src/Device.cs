@@ -6,6 +6,10 @@ using System.Windows.Forms;
 
 namespace AutoAndroid
 {
+    /// <summary>
+    /// Per-device state: the adb data, whether a script is running, and the last script name and
+    /// field values, which are restored when the device is selected again.
+    /// </summary>
     internal class Device
     {
         DeviceData _id;
@@ -14,6 +18,7 @@ namespace AutoAndroid
         string _script;
         List<string> _scriptTextboxes = new List<string>();
         List<int> _scriptComboboxes = new List<int>();
+        List<byte[]> _scriptChangeableBytes = new List<byte[]>();
         System.Diagnostics.Process _process;
         PictureBox _picStatus;
         Button _scrcpyButton;
@@ -56,12 +61,13 @@ namespace AutoAndroid
 
 
         /// <summary>
-        /// Values in ScriptComboBoxes are left as they are.
+        /// Clears the script name and the stored field values. ScriptChangeableBytes is kept.
         /// </summary>
         public void ClearScript()
         {
             _script = "";
             _scriptTextboxes.Clear();
+            _scriptComboboxes.Clear();
         }
         public PictureBox pictureBox { get => _picStatus; set => _picStatus = value; }
 
@@ -94,6 +100,7 @@ namespace AutoAndroid
         }
         public List<string> ScriptTextBoxes { get => _scriptTextboxes; set => _scriptTextboxes = value; }
         public List<int> ScriptComboBoxes { get => _scriptComboboxes; set => _scriptComboboxes = value; }
+        public List<byte[]> ScriptChangeableBytes { get => _scriptChangeableBytes; set => _scriptChangeableBytes = value; }
         public void ScriptComboBoxesAddValue(int value)
         {
             _scriptComboboxes.Add(value);

@@ -41,7 +41,7 @@ namespace AutoAndroid
             }
             // The text before the first ";" is not a parameter.
             _names.RemoveAt(0);
-            foreach (var item in _names)
+            foreach (var item in _names.ToList())
             {
                 _types.Add(item.Split("{")[1].Split("}")[0]);
                 _names[_names.IndexOf(item)] = item.Split("{")[0] + item.Split("{")[1].Split("}")[1];
@@ -68,29 +68,30 @@ namespace AutoAndroid
         }
         public string[] getArgs(string adbpath, string serial, string logpath, string resultpath, List<System.Windows.Forms.TextBox> ScriptTextboxes, List<System.Windows.Forms.ComboBox> ScriptComboboxes, List<string> scriptFilePath)
         {
-            // The first three arguments are fixed: adb path, log path and serial. Then there is
-            // one argument per manifest entry, in manifest order.
-            string[] args =new string[3+Names.Count];
+            // The first four arguments are fixed: adb path, log path, serial and result path. Then
+            // there is one argument per manifest entry, in manifest order.
+            string[] args =new string[4+Names.Count];
             args[0] = "-adb=" + adbpath;
             args[1] = "-logs=" + logpath;
             args[2] = "-serial="+serial;
+            args[3] = "-results=" + resultpath;
             for (int i =0; i < Names.Count; i++)
             {
                 bool isTextBox = false;
                 foreach (var textarea in ScriptTextboxes)
                 {
-                    if (textarea.Tag == Names[i].Split("=")[0])
+                    if ((string)textarea.Tag == Names[i])
                     {
-                        args[3+i] = Names[i].Split("=")[0] + "=" + textarea.Text;
+                        args[4+i] = Names[i].Split("=")[0] + "=" + textarea.Text;
                         isTextBox = true;
                     }
                 }
                 bool isCombo =false;
                 foreach (var combobox in ScriptComboboxes)
                 {
-                    if (combobox.Tag == Names[i].Split("=")[0])
+                    if ((string)combobox.Tag == Names[i])
                     {
-                        args[3 + i] = Names[i].Split("=")[0] + "=" + combobox.Text;
+                        args[4 + i] = Names[i].Split("=")[0] + "=" + combobox.Text;
                         isCombo= true;
                     }
                 }
@@ -100,12 +101,12 @@ namespace AutoAndroid
                     // example, "-mode={var}fast" is passed as "-mode=fast", unless a saved
                     // changeable file's path contains the key, in which case the file's contents
                     // become the value.
-                    args[3 + i] = Names[i] ;
+                    args[4 + i] = Names[i] ;
                     foreach (var file in scriptFilePath)
                     {
                         if (file.Contains(Names[i].Split("=")[0]))
                         {
-                            args[3 + i] =Names[i].Split("=")[0] +"="+  File.ReadAllText( file);
+                            args[4 + i] =Names[i].Split("=")[0] +"="+  File.ReadAllText( file);
                             break;
                         }
                     }

@@ -16,6 +16,10 @@ namespace AutoAndroid
         /// </summary>
         private Process process = new Process();
         /// <summary>
+        /// Serial of the phone the tracked process was started for; null until the first start.
+        /// </summary>
+        private string? _serial;
+        /// <summary>
         /// FilePath with an empty argument only reads this, so once set it is never reset to empty.
         /// </summary>
         private string _filepath = "";
@@ -45,15 +49,22 @@ namespace AutoAndroid
                 }
             }
             process.Start();
+            _serial = deviceName;
+        }
+        /// <summary>
+        /// True while the tracked process runs; a process that never started or has ended has
+        /// nothing to kill or report.
+        /// </summary>
+        private bool IsRunning()
+        {
+            return _serial != null && !process.HasExited;
         }
         /// <summary>
         /// Kill script's process at selected device.
         /// </summary>
         internal void KillScript(string deviceName)
         {
-            // ProcessName is the executable's name without extension, so this matches only when
-            // that name contains the serial.
-            if (process.ProcessName.Contains(deviceName))
+            if (IsRunning() && _serial == deviceName)
             {
                 process.Kill();
             }
@@ -63,14 +74,17 @@ namespace AutoAndroid
         /// </summary>
         internal void KillAllScripts()
         {
-            process.Kill();
+            if (IsRunning())
+            {
+                process.Kill();
+            }
         }
         /// <summary>
         /// Check script's status at selected device.
         /// </summary>
         internal bool GetStatus(string deviceName, string logpath)
         {
-            return process.ProcessName.Contains(deviceName);
+            return IsRunning() && _serial == deviceName;
         }
         /// <summary>
         /// Buffer for path of selected script file.

@@ -15,6 +15,7 @@ namespace AutoAndroid
             // overwritten to match.
             smartInput.SelectedIndex = 1;
             SmartInput(false);
+            smartInput.SelectedIndexChanged += (sender, e) => SmartInput(smartInput.Text == "true");
         }
 
         public void SmartInput(bool status)
