@@ -191,11 +191,10 @@ namespace AutoAndroid
 
         private void ScreenUpdater_Tick(object sender, EventArgs e)
         {
-            // Fired by LogUpdater every 1000 ms. The file scan runs on a pool thread.
-            Task.Run(() =>
-            {
-                CheckScriptStatus();
-            });
+            // Fired by LogUpdater every 1000 ms. The file scan runs here on the UI thread, since
+            // the boxes it fills may only be touched from it: from a pool thread, AppendText
+            // deadlocks the window under Mono.
+            CheckScriptStatus();
             
         }
         /// <summary>

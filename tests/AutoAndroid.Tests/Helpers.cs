@@ -172,7 +172,7 @@ namespace AutoAndroid.Tests
         public List<T> Tagged<T>(string parent, string tag) where T : Control =>
             Run(() => All(Find<Control>(parent)).OfType<T>().Where(c => c.Tag?.ToString() == tag).ToList());
 
-        private static IEnumerable<Control> All(Control parent) =>
+        internal static IEnumerable<Control> All(Control parent) =>
             parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
 
         public void Click(Button button) => Run(() => button.PerformClick());
