@@ -36,6 +36,25 @@ namespace AutoAndroid.Tests
             });
         }
 
+        /// <summary>
+        /// Starts the echo script on the phone with the values, once Start is enabled for it (a
+        /// script that ended shows as stopped on the next LogUpdater tick); its process id and
+        /// arguments.
+        /// </summary>
+        private (int pid, string[] args) StartOn(FormHost host, string serial, string count, string mode)
+        {
+            Wait.Until(() =>
+            {
+                SelectPhone(host, serial);
+                return host.Find<Button>("StartScriptButton").Enabled;
+            });
+            Choose(host, "echo");
+            Fill(host, count, mode);
+            int before = Starts(serial);
+            host.Click(host.Find<Button>("StartScriptButton"));
+            return Started(serial, before);
+        }
+
         private int Starts(string serial) => File.ReadAllLines(folder.LogFile).Count(line => line.StartsWith(serial + " pid="));
 
         /// <summary>
@@ -111,15 +130,12 @@ namespace AutoAndroid.Tests
             {
                 SelectPhone(host, Pixel);
                 Choose(host, "echo");
-                Fill(host, "7", "b");
                 host.Run(() => Field<TextBox>(host, "-token=abc").Text = "xyz");
                 host.Click(Field<Button>(host, "-token=abc"));
                 Assert.Equal("xyz", File.ReadAllText(folder.Root + "/Temp/" + Pixel + "--token=abc"));
                 string picked = folder.Root + "/res/androidimg.png";
                 Browse(host, picked);
-                int before = Starts(Pixel);
-                host.Click(host.Find<Button>("StartScriptButton"));
-                var (pid, args) = Started(Pixel, before);
+                var (pid, args) = StartOn(host, Pixel, "7", "b");
                 Assert.Equal(new[]
                 {
                     "-adb=" + folder.Root + "/adb.exe", "-logs=" + folder.LogFile, "-serial=" + Pixel, "-results=" + folder.ResultFile,
@@ -172,12 +188,7 @@ namespace AutoAndroid.Tests
         {
             using (var host = new FormHost())
             {
-                SelectPhone(host, Galaxy);
-                Choose(host, "echo");
-                Fill(host, "1", "a");
-                int before = Starts(Galaxy);
-                host.Click(host.Find<Button>("StartScriptButton"));
-                int pid = Started(Galaxy, before).pid;
+                int pid = StartOn(host, Galaxy, "1", "a").pid;
                 Assert.True(Runs(pid));
                 SelectPhone(host, Galaxy);
                 Assert.False(host.Find<Button>("StartScriptButton").Enabled);
@@ -188,18 +199,28 @@ namespace AutoAndroid.Tests
         }
 
         [Fact]
+        public void SelectingAPhoneAgainRestoresItsLastStartsValues()
+        {
+            using (var host = new FormHost())
+            {
+                ProgramFolder.Run("kill", StartOn(host, Pixel, "7", "a").pid.ToString());
+                ProgramFolder.Run("kill", StartOn(host, Pixel, "8", "b").pid.ToString());
+                SelectPhone(host, Galaxy);
+                Fill(host, "1", "a");
+                SelectPhone(host, Pixel);
+                Assert.Equal("8", Field<TextBox>(host, "-count=5").Text);
+                Assert.Equal("b", Field<ComboBox>(host, "mode=").Text);
+            }
+        }
+
+        [Fact]
         public void SmartInputBringsBackTheLastValuesOnlyWhileOn()
         {
             using (var host = new FormHost())
             {
-                SelectPhone(host, Pixel);
                 host.Run(() => host.Find<ComboBox>("SmartInputBox").SelectedItem = "true");
                 Assert.Equal("true", File.ReadAllText(folder.Root + "/Temp/smartinput.cfg"));
-                Choose(host, "echo");
-                Fill(host, "7", "b");
-                int before = Starts(Pixel);
-                host.Click(host.Find<Button>("StartScriptButton"));
-                ProgramFolder.Run("kill", Started(Pixel, before).pid.ToString());
+                ProgramFolder.Run("kill", StartOn(host, Pixel, "7", "b").pid.ToString());
                 Choose(host, "empty");
                 Choose(host, "echo");
                 Assert.Equal("7", Field<TextBox>(host, "-count=5").Text);
