@@ -9,7 +9,6 @@ namespace AutoAndroid
         [STAThread]
         private static void Main()
         {
-            Application.EnableVisualStyles();
             Application.Run(new AutoAndroid());
         }
     }
