@@ -503,16 +503,10 @@ namespace AutoAndroid
 
         private void BrowseButton_Click(object sender, EventArgs e)
         {
-            // The chosen file is kept like a changeable value: Temp/<serial>-<name> holds it and
-            // getArgs passes it as name=<file>.
+            // The chosen file is kept like a changeable value, so getArgs passes it as name=<file>.
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                string fullpath = Path.GetFullPath("Temp/" + device.ID.Serial + "-" + ((Button)sender).Tag);
-                File.WriteAllText(fullpath, openFileDialog1.FileName);
-                if (!scriptFilePath.Contains(fullpath))
-                {
-                    scriptFilePath.Add(fullpath);
-                }
+                KeepScriptValue(device, ((Button)sender).Tag, openFileDialog1.FileName);
             }
         }
         private void StopScriptButton_Click(object sender, EventArgs e)
@@ -599,29 +593,29 @@ namespace AutoAndroid
                     {
                         foreach (var device in devices)
                         {
-                            // For example, serial "ABC123" and tag "token=" give
-                            // Temp/ABC123-token=. The Temp folder must exist. Each path is added
-                            // to scriptFilePath once.
-                            string fullpath = Path.GetFullPath("Temp/" + device.ID.Serial + "-" + textBox.Tag?.ToString());
-                            File.WriteAllText(fullpath, textBox.Text);
-                            if (!scriptFilePath.Contains(fullpath))
-                            {
-                                scriptFilePath.Add(fullpath);
-                            }
+                            KeepScriptValue(device, textBox.Tag, textBox.Text);
                         }
                     }
                     else
                     {
-                        
-                        string fullpath = Path.GetFullPath("Temp/" + device.ID.Serial + "-" + textBox.Tag?.ToString());
-                        File.WriteAllText(fullpath, textBox.Text);
-                        if (!scriptFilePath.Contains(fullpath))
-                        {
-                            scriptFilePath.Add(fullpath);
-                        }
+                        KeepScriptValue(device, textBox.Tag, textBox.Text);
                     }
                     
                 }
+            }
+        }
+        /// <summary>
+        /// Writes a value for the script into Temp/&lt;serial&gt;-&lt;name&gt;, which getArgs reads.
+        /// </summary>
+        private void KeepScriptValue(Device device, object? tag, string text)
+        {
+            // For example, serial "ABC123" and tag "token=" give Temp/ABC123-token=. The Temp
+            // folder must exist. Each path is added to scriptFilePath once.
+            string fullpath = Path.GetFullPath("Temp/" + device.ID.Serial + "-" + tag?.ToString());
+            File.WriteAllText(fullpath, text);
+            if (!scriptFilePath.Contains(fullpath))
+            {
+                scriptFilePath.Add(fullpath);
             }
         }
         private void StartStrcpyButton_Click(object sender, EventArgs e)
