@@ -14,7 +14,7 @@ namespace AutoAndroid
         private void Cmd(string line)
         {
             #region  Creating new Process
-            Process process = new Process();
+            using Process process = new Process();
             process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
             process.StartInfo.CreateNoWindow = true;
             process.StartInfo.UseShellExecute = false;

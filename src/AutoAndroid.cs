@@ -241,8 +241,7 @@ namespace AutoAndroid
             }
             foreach (Device device in devices)
             {
-                // A device counts as running when the one tracked process still runs and was
-                // started for it.
+                // A device counts as running while the last process started for it still runs.
                 device.ScriptIsStarted = script.GetStatus(device.ID.Serial, logpath);
             }
         }
@@ -325,8 +324,7 @@ namespace AutoAndroid
         }
         private void StartScriptForAllDevices()
         {
-            // Script keeps only the most recently started process, so after this loop it refers to
-            // the last device's launch.
+            // Script keeps the process started for each device, so Stop reaches every launch.
             for (int i = 0; i < devices.Count; i++)
             {
                 script.StartScript(manifest.getArgs(adbpath, devices[i].ID.Serial, logpath, resultpath, ScriptTextboxes, ScriptComboboxes, scriptFilePath), devices[i].ID.Serial);
@@ -511,7 +509,8 @@ namespace AutoAndroid
         }
         private void StopScriptButton_Click(object sender, EventArgs e)
         {
-            // Kills the tracked process and marks every device stopped.
+            // With All checked, kills every device's script process and marks every device
+            // stopped; else only the selected device's.
             if (AllDeviceScriptBox.Checked)
             {
                 script.KillAllScripts();
@@ -674,8 +673,8 @@ namespace AutoAndroid
             }
             if (needUpdate)
             {
-                // DeviceBox.Controls.Clear removes the designer's Update button, so an equivalent
-                // one is recreated and wired to this method.
+                // The old rows and the designer's Update button are disposed and cleared, so an
+                // equivalent button is recreated and wired to this method.
                 Button reloader = new Button();
                 reloader.Dock = DockStyle.Bottom;
                 reloader.Font = new Font("Segoe UI", 14.25F, FontStyle.Bold, GraphicsUnit.Point);
@@ -688,11 +687,20 @@ namespace AutoAndroid
                 reloader.Click += new EventHandler(DeviceUpdater_Tick);
                 logFilterBox.Items.Clear();
                 logFilterBox.Items.Add("");
+                foreach (Device olddevice in devices)
+                {
+                    olddevice.ScrcpyButton.Image?.Dispose();
+                    olddevice.ScrcpyButton.BackgroundImage.Dispose();
+                }
+                foreach (Control control in DeviceBox.Controls.Cast<Control>().ToList())
+                {
+                    control.Dispose();
+                }
                 DeviceBox.Controls.Clear();
                 DeviceBox.Controls.Add(reloader);
                 deviceButtons.Clear();
                 devices.Clear();
-                // The tracked script process is killed before the device list is rebuilt.
+                // Every script process is killed before the device list is rebuilt.
                 script.KillAllScripts();
                 foreach (DeviceData deviceData in client.GetDevices())
                 {

@@ -80,6 +80,7 @@ namespace AutoAndroid
             set
             {
                 _startScript = value;
+                _scrcpyButton.Image?.Dispose();
                 if (_startScript)
                 {
                     _scrcpyButton.Image = Image.FromFile("res/androidimg.png");

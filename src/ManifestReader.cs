@@ -37,6 +37,7 @@ namespace AutoAndroid
                 if (_names[i] == "")
                 {
                     _names.RemoveAt(i);
+                    i--;
                 }
             }
             // The text before the first ";" is not a parameter.

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 
@@ -10,15 +11,12 @@ namespace AutoAndroid
 
     internal class Script
     {
-        /// <summary>
-        /// Only one process is tracked. Each StartScript replaces it, so Kill and status calls
-        /// reach only the latest launch.
-        /// </summary>
         private Process process = new Process();
         /// <summary>
-        /// Serial of the phone the tracked process was started for; null until the first start.
+        /// The last process started for each phone's serial, so Kill and status calls reach every
+        /// phone's launch.
         /// </summary>
-        private string? _serial;
+        private Dictionary<string, Process> processes = new Dictionary<string, Process>();
         /// <summary>
         /// FilePath with an empty argument only reads this, so once set it is never reset to empty.
         /// </summary>
@@ -49,24 +47,28 @@ namespace AutoAndroid
                 }
             }
             process.Start();
-            _serial = deviceName;
+            if (processes.TryGetValue(deviceName, out Process? previous))
+            {
+                previous.Dispose();
+            }
+            processes[deviceName] = process;
         }
         /// <summary>
-        /// True while the tracked process runs; a process that never started or has ended has
-        /// nothing to kill or report.
+        /// True while the phone's process runs; a phone with no started process, or one that has
+        /// ended, has nothing to kill or report.
         /// </summary>
-        private bool IsRunning()
+        private bool IsRunning(string deviceName)
         {
-            return _serial != null && !process.HasExited;
+            return processes.TryGetValue(deviceName, out Process? started) && !started.HasExited;
         }
         /// <summary>
         /// Kill script's process at selected device.
         /// </summary>
         internal void KillScript(string deviceName)
         {
-            if (IsRunning() && _serial == deviceName)
+            if (IsRunning(deviceName))
             {
-                process.Kill();
+                processes[deviceName].Kill();
             }
         }
         /// <summary>
@@ -74,9 +76,9 @@ namespace AutoAndroid
         /// </summary>
         internal void KillAllScripts()
         {
-            if (IsRunning())
+            foreach (string deviceName in processes.Keys)
             {
-                process.Kill();
+                KillScript(deviceName);
             }
         }
         /// <summary>
@@ -84,7 +86,7 @@ namespace AutoAndroid
         /// </summary>
         internal bool GetStatus(string deviceName, string logpath)
         {
-            return IsRunning() && _serial == deviceName;
+            return IsRunning(deviceName);
         }
         /// <summary>
         /// Buffer for path of selected script file.

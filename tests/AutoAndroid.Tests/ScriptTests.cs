@@ -89,6 +89,9 @@ namespace AutoAndroid.Tests
         /// </summary>
         private static void Browse(FormHost host, string file)
         {
+            // Mono's dialog opens in the folder it last used, here an earlier test's deleted one,
+            // and then falls back to the desktop folder, warning first if that is missing too.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
             Task pick = Task.Run(() =>
             {
                 Wait.Until(() => Application.OpenForms.Count > 1);
@@ -164,7 +167,7 @@ namespace AutoAndroid.Tests
         }
 
         [Fact]
-        public void AllDevicesStartsTheScriptOncePerPhone()
+        public void AllDevicesStartsTheScriptOncePerPhoneAndStopEndsEveryOne()
         {
             using (var host = new FormHost())
             {
@@ -179,7 +182,9 @@ namespace AutoAndroid.Tests
                 Assert.Contains("-serial=" + Galaxy, galaxy.args);
                 Assert.Equal(pixelBefore + 1, Starts(Pixel));
                 Assert.Equal(galaxyBefore + 1, Starts(Galaxy));
-                ProgramFolder.Run("kill", pixel.pid.ToString(), galaxy.pid.ToString());
+                SelectPhone(host, Galaxy);
+                host.Click(host.Find<Button>("StopScriptButton"));
+                Wait.Until(() => !Runs(pixel.pid) && !Runs(galaxy.pid));
             }
         }
 
