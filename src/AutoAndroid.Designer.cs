@@ -410,7 +410,7 @@ namespace AutoAndroid
             // LogUpdater
             // 
             this.LogUpdater.Interval = 1000;
-            this.LogUpdater.Tick += new System.EventHandler(this.ScreenUpdater_Tick);
+            this.LogUpdater.Tick += new System.EventHandler(this.LogUpdater_Tick);
             // 
             // DeviceUpdater
             // 
@@ -429,7 +429,7 @@ namespace AutoAndroid
             this.Name = "AutoAndroid";
             this.Text = "AutoAndroid";
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.AutoAndroid_FormClosed);
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.AutoAndroid_Load);
             this.DeviceBox.ResumeLayout(false);
             this.SecondTab.ResumeLayout(false);
             this.tabPage1.ResumeLayout(false);

@@ -90,7 +90,7 @@ namespace AutoAndroid
             client.ExecuteRemoteCommand("am broadcast -a ADB_INPUT_CHARS --eia chars '"+ msgasdigits + "'", device.ID, receiver);
         }
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void AutoAndroid_Load(object sender, EventArgs e)
         {
             // The log and result files must exist before CheckScriptStatus opens them with
             // FileMode.Open, which throws on a missing file.
@@ -168,7 +168,7 @@ namespace AutoAndroid
             scrcpybutton.Size = new Size(55, 55);
             scrcpybutton.Dock = DockStyle.Right;
             scrcpybutton.UseVisualStyleBackColor = true;
-            scrcpybutton.Click += new EventHandler(StartStrcpyButton_Click);
+            scrcpybutton.Click += new EventHandler(StartScrcpyButton_Click);
             scrcpybutton.Tag = newdevice.ID.Serial;
             scrcpybutton.FlatAppearance.BorderSize= 0;
             scrcpybutton.FlatStyle = FlatStyle.Flat;
@@ -189,7 +189,7 @@ namespace AutoAndroid
             deviceButtons.Add(button);            
         }
 
-        private void ScreenUpdater_Tick(object sender, EventArgs e)
+        private void LogUpdater_Tick(object sender, EventArgs e)
         {
             // Fired by LogUpdater every 1000 ms. The file scan runs here on the UI thread, since
             // the boxes it fills may only be touched from it: from a pool thread, AppendText
@@ -346,7 +346,7 @@ namespace AutoAndroid
         }
         private async void ScriptListBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            string readMeFilePath = "";
+            string manifestFilePath = "";
             // scriptpath ends with a separator, so appending the folder name gives the script
             // folder.
             foreach (string path in Directory.GetFiles(scriptpath + ScriptListBox.Text))
@@ -358,12 +358,12 @@ namespace AutoAndroid
                 }
                 if (path.Contains("MANIFEST"))
                 {
-                    readMeFilePath = path;
+                    manifestFilePath = path;
                 }
             }
             
             // Returning here keeps the previous manifest and parameter controls in place.
-            if (readMeFilePath == "")
+            if (manifestFilePath == "")
             {
                 logout(logpath, "Script's MANIFEST file not exist!");
                 return;
@@ -372,7 +372,7 @@ namespace AutoAndroid
             
             // The manifest is replaced before the controls are rebuilt, because
             // CreateScriptParametrList reads it.
-            manifest = new ManifestReader(readMeFilePath);
+            manifest = new ManifestReader(manifestFilePath);
             InfoBox.Text = manifest.GetInfo;
             ClearScriptParametrList();
             CreateScriptParametrList();
@@ -389,19 +389,19 @@ namespace AutoAndroid
                 ScriptPage.Controls.Remove(label);
             }
             ScriptLabeles.Clear();
-            foreach (var label in ScriptTextboxes)
+            foreach (var textBox in ScriptTextboxes)
             {
-                ScriptPage.Controls.Remove(label);
+                ScriptPage.Controls.Remove(textBox);
             }
             ScriptTextboxes.Clear();
-            foreach (var label in ScriptComboboxes)
+            foreach (var comboBox in ScriptComboboxes)
             {
-                ScriptPage.Controls.Remove(label);
+                ScriptPage.Controls.Remove(comboBox);
             }
             ScriptComboboxes.Clear();
-            foreach (var label in scriptChangeableBox)
+            foreach (var textBox in scriptChangeableBox)
             {
-                ScriptPage.Controls.Remove(label);
+                ScriptPage.Controls.Remove(textBox);
             }
             scriptChangeableBox.Clear();
             foreach (var button in scriptButtons)
@@ -422,11 +422,11 @@ namespace AutoAndroid
             {
                 if (manifest.Types[i] != "var")
                 {
-                    Label newDynamic = new Label();
-                    newDynamic.Text = manifest.Names[i];
-                    newDynamic.Location = new Point(6, 38 + distance);
-                    ScriptPage.Controls.Add(newDynamic);
-                    ScriptLabeles.Add(newDynamic);
+                    Label newLabel = new Label();
+                    newLabel.Text = manifest.Names[i];
+                    newLabel.Location = new Point(6, 38 + distance);
+                    ScriptPage.Controls.Add(newLabel);
+                    ScriptLabeles.Add(newLabel);
                 }
                 
                 if (manifest.Types[i] == "string")
@@ -617,13 +617,13 @@ namespace AutoAndroid
                 scriptFilePath.Add(fullpath);
             }
         }
-        private void StartStrcpyButton_Click(object sender, EventArgs e)
+        private void StartScrcpyButton_Click(object sender, EventArgs e)
         {
             foreach (var device in devices)
             {
                 if (device.ID.Serial == ((Button)sender).Tag.ToString())
                 {
-                    device.StartStrcpy();
+                    device.StartScrcpy();
                 }
             }
 

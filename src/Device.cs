@@ -34,7 +34,7 @@ namespace AutoAndroid
             _script = "";
         }
 
-        public void StartStrcpy()
+        public void StartScrcpy()
         {
             // Only one mirror process is kept per device. A running one is asked to close its
             // window and its handle is released before a new one starts.
