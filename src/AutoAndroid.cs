@@ -101,14 +101,9 @@ namespace AutoAndroid
             script = new Script(StartScriptButton, StopScriptButton);
             settings = new Settings(SmartInputBox);
             AdbServer server = new AdbServer();
-            bool adbon = false;
             // The server is started only when none is running. A failed start is only logged and
             // loading goes on.
-            if (AdbServer.Instance.GetStatus().IsRunning)
-            {
-                adbon = true;
-            }
-            if (!adbon)
+            if (!AdbServer.Instance.GetStatus().IsRunning)
             {
                 if (server.StartServer(adbpath, false) != StartServerResult.Started)
                 {
@@ -149,8 +144,8 @@ namespace AutoAndroid
         private static void UpdateFiles()
         {
             // Appending empty text creates a missing file and leaves an existing one unchanged.
-            File.AppendAllText(logpath, ""); ;
-            File.AppendAllText(resultpath, ""); ;
+            File.AppendAllText(logpath, "");
+            File.AppendAllText(resultpath, "");
         }
         /// <summary>
         /// This Function use to create new device button.

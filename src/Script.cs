@@ -36,8 +36,7 @@ namespace AutoAndroid
             process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
             process.StartInfo.CreateNoWindow = true;
             process.StartInfo.UseShellExecute = false;
-            string script = FilePath();
-            process.StartInfo.FileName = script;
+            process.StartInfo.FileName = FilePath();
             foreach (var arg in args)
             {
                 // Null or empty entries from getArgs are skipped and never reach the script.
