@@ -11,7 +11,6 @@ namespace AutoAndroid
 
     internal class Script
     {
-        private Process process = new Process();
         /// <summary>
         /// The last process started for each phone's serial, so Kill and status calls reach every
         /// phone's launch.
@@ -23,16 +22,13 @@ namespace AutoAndroid
         private string _filepath = "";
         internal Script(Button startScriptButton, Button stopScriptButton)
         {
-            process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-            process.StartInfo.CreateNoWindow = true;
-            process.StartInfo.UseShellExecute = false;
         }
         /// <summary>
         /// Start the script for selected device.
         /// </summary>
         internal void StartScript(string[] args, string deviceName)
         {
-            process = new Process();
+            Process process = new Process();
             process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
             process.StartInfo.CreateNoWindow = true;
             process.StartInfo.UseShellExecute = false;
